@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BeamParam : MonoBehaviour
+{
+    public Color BeamColor;
+}
