@@ -163,6 +163,10 @@ namespace UnityEngine
 
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
 
+        public int childCount => children.Count;
+
+        public Transform GetChild(int index) => children[index];
+
         public Vector3 position
         {
             get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
