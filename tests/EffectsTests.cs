@@ -97,6 +97,7 @@ public class EffectsTests
         Engine.Step(1);
         Mesh mesh = two.GetComponent<MeshFilter>().sharedMesh;
         Assert.Equal(new[] { 0, 2, 1, 2, 3, 1, 2, 4, 3, 4, 5, 3 }, mesh.triangles);
+        Assert.Equal(new[] { 0f, 0f, 1f, 1f, 2f, 2f }, mesh.vertices.Take(6).Select(p => p.z));
         Assert.Equal(new[] { 0f, 0f, 0.5f, 0.5f, 1f, 1f }, mesh.triangles.Distinct().OrderBy(i => i).Select(i => mesh.uv[i].x));
     }
 

@@ -12,10 +12,14 @@ using Xunit;
 
 static class Host
 {
+    static string folder;
+
     public static void NewData(params string[] tracks)
     {
         Engine.Clear();
-        Screens.UseDataFolder(Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+        if (folder != null) Directory.Delete(folder, true);
+        folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Screens.UseDataFolder(folder);
         Directory.CreateDirectory(Screens.BgmFolder);
         foreach (string track in tracks)
         {
