@@ -202,9 +202,9 @@ public class IntractionManager : MonoBehaviour
             // The prefab's particle system is forced to loop, so the attention effect lasts as
             // long as the target does.
             intraction_obj_copy.GetComponent<ParticleSystem>().loop = true;
-            // With worldPositionStays false, the position and rotation given to Instantiate are
-            // replaced by the prefab's local ones relative to the target.
-            intraction_obj_copy.transform.SetParent(obj.transform, false);
+            // With worldPositionStays true, the effect keeps the target's position and rotation
+            // given to Instantiate, so it sits on the target.
+            intraction_obj_copy.transform.SetParent(obj.transform, true);
 
             if (Option_Manager.AttensionState_str.Contains("Rainbow")){
                 MeshRenderer mr = obj.GetComponentInChildren<MeshRenderer>();
@@ -286,7 +286,7 @@ public class IntractionManager : MonoBehaviour
             else
             {                
                 GameObject intraction_obj_copy = Instantiate(s_intaraction_prefab_objs[dwellattention_intraction_num], obj.transform.position, obj.transform.rotation);   //prehapsファイルを読み込むとき"s_"がつかないと何故か生成出来ない
-                intraction_obj_copy.transform.SetParent(obj.transform, false);
+                intraction_obj_copy.transform.SetParent(obj.transform, true);
                 // The sound is only played in the particle branch. If Start disabled the source
                 // because the setting had no "Sound", PlayOneShot makes no sound.
                 intraction_audiosource.PlayOneShot(intraction_audiosource.clip);
@@ -425,6 +425,7 @@ public class IntractionManager : MonoBehaviour
                     // re-centres on the current position, so the target can drift if it has been
                     // moved.
                     yield return new WaitForSeconds(1.0f);
+                    if (obj == null) break;
                     obj_pos = obj.transform.position;
                     anim_x = new AnimationCurve(
                     new Keyframe(0, obj_pos.x + -1 * amp),
@@ -461,6 +462,7 @@ public class IntractionManager : MonoBehaviour
         int count = 0;
         while (true)
         {
+            if (obj == null) break;
             // Over the 3-second cycle each channel goes through cos of 2π·time, giving one full
             // period per second. The phase offsets of 0, 2 and 4 radians spread out R, G and B;
             // negative values are clamped when shown.

@@ -515,8 +515,9 @@ public class Option_Manager : MonoBehaviour
         //風船の動作するモードの取得
         Beta_Mode = SaveGame.Load<string>(balloon_Mode_Key,"Explosion");
         // These are the dropdown entries. Their text must match the strings stored in Beta_Mode,
-        // because the change handler saves the caption text.
-        List<string> StateValueList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern" };
+        // because the change handler saves the caption text. The two balloon modes are entries
+        // too, so the dropdown shows the mode in force and every mode can be chosen.
+        List<string> StateValueList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
 
         //以下の値ではなかったら値を初期化する
         if (!StateValueList.Contains(Beta_Mode))
@@ -728,6 +729,8 @@ public class Option_Manager : MonoBehaviour
                 BackGroundState_Slider.value = 0;
                 BackGroundState_txt.text = "Off";
             }
+            // Also shows the score toggle and hands the background keys on.
+            BackGroundSliderChanged();
         }
 
 
@@ -1218,7 +1221,7 @@ public class Option_Manager : MonoBehaviour
 
 
     /// <summary>
-    /// Stores the caption text as Beta_Mode, so only the four list entries can be chosen here.
+    /// Stores the caption text as Beta_Mode, so only the list entries can be chosen here.
     /// </summary>
     private void AttentionToIntractionDropDownChange()
     {
@@ -1309,6 +1312,8 @@ public class Option_Manager : MonoBehaviour
         //風船の動作・モードをExplosionに戻す
         Beta_Mode = "Explosion";
         SaveGame.Save<string>(balloon_Mode_Key, Beta_Mode);
+        List<string> BalloonModeList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
+        AttentionToIntraction_DropDown.value = BalloonModeList.IndexOf(Beta_Mode);
         // This tells other scripts that the mode changed.
         ValueChanged_for_BalloonMode = true;
 
@@ -1458,6 +1463,14 @@ public class Option_Manager : MonoBehaviour
 
         //風船の動作するモードの取得
         Beta_Mode = SaveGame.Load<string>(balloon_Mode_Key, "Explosion");
+        // Checked and shown as in Awake.
+        List<string> BalloonModeList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
+        if (!BalloonModeList.Contains(Beta_Mode))
+        {
+            SaveGame.Save<string>(balloon_Mode_Key, "Explosion");
+            Beta_Mode = "Explosion";
+        }
+        AttentionToIntraction_DropDown.value = BalloonModeList.IndexOf(Beta_Mode);
 
         //背景有効/無効の取得
         BackGround_Avairable = SaveGame.Load<bool>(backGround_Key, true);

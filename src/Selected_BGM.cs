@@ -48,8 +48,8 @@ public class Selected_BGM : MonoBehaviour
     private Sprite[] audio_sprite;
 
     /// <summary>
-    /// Each list except the dropdown objects is static, so it survives scene loads. The first Awake
-    /// fills the lists and later ones only rebuild the dropdowns from them.
+    /// Each list except the dropdown objects is static, so it survives scene loads. Awake fills the
+    /// lists until one title screen has loaded them all; later ones only rebuild the dropdowns.
     /// </summary>
     void Awake()
     {
@@ -69,9 +69,6 @@ public class Selected_BGM : MonoBehaviour
             bgm_clip_list.Add(defaltbgm_audiosource.clip);
 
             StartCoroutine(GetBGM());
-
-            //only first time
-            OnlyAwakeLoadBGM = true;
         }
         else
         {
@@ -89,7 +86,7 @@ public class Selected_BGM : MonoBehaviour
         //2021_0521_実装
         var target = new WaveFormat(44100, 16, 1); //Unityで再生できるフォーマットに変更
 
-        var mf = new Mp3FileReader(Application.dataPath + BGM_PATH + name + ".mp3");
+        using (var mf = new Mp3FileReader(Application.dataPath + BGM_PATH + name + ".mp3"))
         using (var cs = new WaveFormatConversionStream(target, mf))
         {
             WaveFileWriter.CreateWaveFile(Application.dataPath + BGM_PATH + name + ".wav", cs);
@@ -202,6 +199,9 @@ public class Selected_BGM : MonoBehaviour
 
             yield return null;
         }
+
+        //only first time, once the lists are complete
+        OnlyAwakeLoadBGM = true;
 
         yield return null;
 

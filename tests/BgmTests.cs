@@ -15,6 +15,9 @@ public class BgmTests
     {
         Host.NewData("B_Night", "A_Morning");
         SaveGame.Save<string>("bgm_name_dataGameScene", "B_Night");
+        // A title screen left before its tracks are loaded leaves the loading to the next one.
+        Screens.BuildTitleScreen();
+        Engine.Clear();
 
         TitleScreen title = Host.Title();
 

@@ -47,6 +47,7 @@ public class InteractionTests
         GameObject[] carriers = Carriers(game, "FireWorks");
         Assert.Equal(2, carriers.Length);
         Assert.All(carriers, t => Assert.True(t.GetComponentInChildren<ParticleSystem>().loop));
+        Assert.All(carriers, t => Assert.Equal(t.transform.position, t.transform.GetChild(1).position));
         Assert.False(game.Effects[1].GetComponent<ParticleSystem>().loop);
     }
 
@@ -119,6 +120,7 @@ public class InteractionTests
         IntractionManager.CreateIntractionObject(margin.gameObject);
 
         Assert.Equal("WavePattern(Clone)", margin.GetChild(0).name);
+        Assert.Equal(margin.position, margin.GetChild(0).position);
         Assert.True(game.DwellSource.isPlaying);
     }
 

@@ -19,6 +19,7 @@ public class OptionsTests
         SaveGame.Save<bool>("DwellAttentionGuest", true);
         SaveGame.Save<string>("DwellAttentionStateGuest", "Fire+Sound");
         SaveGame.Save<string>("Balloon_ModeGuest", "WavePattern");
+        SaveGame.Save<bool>("TextEnabledGuest", false);
         AudioCreateAndMakeMovie.use_recording_flag = true;
 
         TitleScreen title = Host.Title();
@@ -35,6 +36,7 @@ public class OptionsTests
         Assert.Equal("On", om.DwellAttentionSlider.GetComponentInChildren<Text>().text);
         Assert.Equal("Fire+Sound", om.DwellAttentionState_DropDown.captionText.text);
         Assert.Equal("WavePattern", om.AttentionToIntraction_DropDown.captionText.text);
+        Assert.Equal("Off", om.TextState_txt.text);
         Assert.True(title.RecordingToggle.isOn);
     }
 
@@ -43,13 +45,26 @@ public class OptionsTests
     {
         Host.NewData();
         SaveGame.Save<string>("Balloon_ModeGuest", "Bubbles");
-        Host.Title();
+        Option_Manager om = Host.Title().Options;
         Assert.Equal("Explosion", Option_Manager.Beta_Mode);
         Assert.Equal("Explosion", Host.Saved<string>("Balloon_ModeGuest"));
+        Assert.Equal("Explosion", om.AttentionToIntraction_DropDown.captionText.text);
+        om.AttentionToIntraction_DropDown.value = 0;
+        Assert.Equal("StarLight", Option_Manager.Beta_Mode);
 
         SaveGame.Save<string>("Balloon_ModeGuest", "Expansion");
-        Host.Title();
+        om = Host.Title().Options;
         Assert.Equal("Expansion", Option_Manager.Beta_Mode);
+        Assert.Equal("Expansion", om.AttentionToIntraction_DropDown.captionText.text);
+
+        // A player switch and a reset show the mode that is then in force.
+        SaveGame.Save<string>("Balloon_ModeAlice", "Fire");
+        Option_Manager.PlayerName = "Alice";
+        Option_Manager.PlayerNumber = 1;
+        Engine.Step(1);
+        Assert.Equal("Fire", om.AttentionToIntraction_DropDown.captionText.text);
+        om.Reset_of_Number();
+        Assert.Equal("Explosion", om.AttentionToIntraction_DropDown.captionText.text);
     }
 
     [Fact]
