@@ -20,7 +20,7 @@ public class IntractionManager : MonoBehaviour
     static int attention_intraction_num;
     static int dwellattention_intraction_num;
     static int at_the_end_intraction_num;
-    static GameObject[] s_intaraction_prefab_objs;
+    static GameObject[] s_intraction_prefab_objs;
 
     static List<GameObject> obj_list;
     static List<GameObject> obj_list_copy;
@@ -48,8 +48,7 @@ public class IntractionManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        string AttensionNum = Option_Manager.AttensionState_str;
-        attention_intraction_num = intraction_list.IndexOf(AttensionNum);
+        attention_intraction_num = intraction_list.IndexOf(Option_Manager.AttensionState_str);
         if (attention_intraction_num == -1) attention_intraction_num = 0;
 
         string DwellState = Option_Manager.DwellAttensionState_str;
@@ -65,7 +64,7 @@ public class IntractionManager : MonoBehaviour
         Debug.Log("Attention_str:" + Option_Manager.AttensionState_str);
         Debug.Log("DwellAttention_str:" + Option_Manager.DwellAttensionState_str);
 
-        s_intaraction_prefab_objs = intraction_prefab_objs;
+        s_intraction_prefab_objs = intraction_prefab_objs;
         if (intraction_audiosource.enabled)
         {
             intraction_audiosource.clip = intraction_audio[dwellattention_intraction_num];
@@ -198,7 +197,7 @@ public class IntractionManager : MonoBehaviour
             GameObject obj = obj_list_copy[Random.Range(0, obj_list_copy.Count)];
             Debug.Log("Attention_str:" + Option_Manager.AttensionState_str);
             
-            GameObject intraction_obj_copy = Instantiate(s_intaraction_prefab_objs[attention_intraction_num], obj.transform.position, obj.transform.rotation);
+            GameObject intraction_obj_copy = Instantiate(s_intraction_prefab_objs[attention_intraction_num], obj.transform.position, obj.transform.rotation);
             // The prefab's particle system is forced to loop, so the attention effect lasts as
             // long as the target does.
             intraction_obj_copy.GetComponent<ParticleSystem>().loop = true;
@@ -285,7 +284,7 @@ public class IntractionManager : MonoBehaviour
             }
             else
             {                
-                GameObject intraction_obj_copy = Instantiate(s_intaraction_prefab_objs[dwellattention_intraction_num], obj.transform.position, obj.transform.rotation);   //prehapsファイルを読み込むとき"s_"がつかないと何故か生成出来ない
+                GameObject intraction_obj_copy = Instantiate(s_intraction_prefab_objs[dwellattention_intraction_num], obj.transform.position, obj.transform.rotation);   //prehapsファイルを読み込むとき"s_"がつかないと何故か生成出来ない
                 intraction_obj_copy.transform.SetParent(obj.transform, true);
                 // The sound is only played in the particle branch. If Start disabled the source
                 // because the setting had no "Sound", PlayOneShot makes no sound.
@@ -309,7 +308,7 @@ public class IntractionManager : MonoBehaviour
 
         // at_the_end_intraction_num is only set in Start when Beta_Mode is not Expansion or
         // Explosion; otherwise it keeps its previous static value.
-        GameObject intraction_obj = Instantiate(s_intaraction_prefab_objs[at_the_end_intraction_num]);
+        GameObject intraction_obj = Instantiate(s_intraction_prefab_objs[at_the_end_intraction_num]);
         intraction_obj.transform.SetParent(empty_obj.transform, false);        
         at_the_end_intraction_audiosource.PlayOneShot(at_the_end_intraction_audiosource.clip);
         
@@ -329,19 +328,19 @@ public class IntractionManager : MonoBehaviour
         // The curves are built around the starting Euler angles. Each step moves 0.04 s along a
         // 0.6 s sweep, so one sweep is about 15 frames, and the loop ends after six sweeps when
         // not looping.
-        Vector3 obj_pos = obj.transform.eulerAngles;
+        Vector3 obj_angles = obj.transform.eulerAngles;
 
         AnimationCurve anim_x = new AnimationCurve(
-            new Keyframe(0, obj_pos.x + -1 * amp),
-            new Keyframe(maxtime, obj_pos.x + amp));
+            new Keyframe(0, obj_angles.x + -1 * amp),
+            new Keyframe(maxtime, obj_angles.x + amp));
 
         AnimationCurve anim_y = new AnimationCurve(
-            new Keyframe(0, obj_pos.y + -1 * amp),
-            new Keyframe(maxtime, obj_pos.y + amp));
+            new Keyframe(0, obj_angles.y + -1 * amp),
+            new Keyframe(maxtime, obj_angles.y + amp));
 
         AnimationCurve anim_z = new AnimationCurve(
-            new Keyframe(0, obj_pos.z + -1 * amp),
-            new Keyframe(maxtime, obj_pos.z + amp));
+            new Keyframe(0, obj_angles.z + -1 * amp),
+            new Keyframe(maxtime, obj_angles.z + amp));
 
         float time = 0;
         int sign = 1;
