@@ -290,11 +290,11 @@ public class Option_Manager : MonoBehaviour
     private string game_time_Pop_key;
 
     //デバック用
-    private bool debug_bool_b;
+    private bool debug_BackGround_Avairable;
     /// <summary>
     /// Update uses these copies only to log when the background flags change.
     /// </summary>
-    private bool debug_bool_m;
+    private bool debug_BackMove;
 
 
     //InputField
@@ -469,7 +469,7 @@ public class Option_Manager : MonoBehaviour
         this.game_time_Pop_txt.text = GameTime_Pop_num.ToString("N0") + "s";
 
         //スライダーの値反映
-        this.balloon_size_slider.value = (float)Balloon_Size_num;
+        this.balloon_size_slider.value = Balloon_Size_num;
         this.collision_size_slider.value = Collision_Size_num;
         this.dwell_time_Sky_slider.value = Dwell_Time_Sky_num;
         this.dwell_time_Dino_slider.value = Dwell_Time_Dino_num;
@@ -517,31 +517,25 @@ public class Option_Manager : MonoBehaviour
         // These are the dropdown entries. Their text must match the strings stored in Beta_Mode,
         // because the change handler saves the caption text. The two balloon modes are entries
         // too, so the dropdown shows the mode in force and every mode can be chosen.
-        List<string> StateValueList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
+        List<string> BalloonModeList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
 
         //以下の値ではなかったら値を初期化する
-        if (!StateValueList.Contains(Beta_Mode))
+        if (!BalloonModeList.Contains(Beta_Mode))
         {
-            if(Beta_Mode != "Explosion")
-            {
-                if(Beta_Mode != "Expansion")
-                {
-                    SaveGame.Save<string>(balloon_Mode_Key, "Explosion");
-                    Beta_Mode = "Explosion";
-                }
-            }
+            SaveGame.Save<string>(balloon_Mode_Key, "Explosion");
+            Beta_Mode = "Explosion";
         }
 
         //ドロップダウンの表示を変える
 
         //風船モード
         AttentionToIntraction_DropDown.ClearOptions();
-        AttentionToIntraction_DropDown.AddOptions(StateValueList);
+        AttentionToIntraction_DropDown.AddOptions(BalloonModeList);
 
         //interaction mode
-        if (StateValueList.Contains(Beta_Mode))
+        if (BalloonModeList.Contains(Beta_Mode))
         {
-            AttentionToIntraction_DropDown.value = StateValueList.IndexOf(Beta_Mode);
+            AttentionToIntraction_DropDown.value = BalloonModeList.IndexOf(Beta_Mode);
         }
         
 
@@ -575,8 +569,8 @@ public class Option_Manager : MonoBehaviour
         ValueChanged_for_LockOnSE = false;
 
         //デバック用
-        debug_bool_b = BackGround_Avairable;
-        debug_bool_m = BackMove;
+        debug_BackGround_Avairable = BackGround_Avairable;
+        debug_BackMove = BackMove;
 
         ValueChanged_for_BGM = false;
 
@@ -759,16 +753,16 @@ public class Option_Manager : MonoBehaviour
 
         //デバック用
         if (
-            debug_bool_b != BackGround_Avairable
-            || debug_bool_m != BackMove)
+            debug_BackGround_Avairable != BackGround_Avairable
+            || debug_BackMove != BackMove)
         {
             Debug.Log(
                 "PlayerName: " + PlayerName
                 + "\nBackGround: " + BackGround_Avairable.ToString()
                 + "\nBackMove: " + BackMove.ToString()
                 );
-            debug_bool_b = BackGround_Avairable;
-            debug_bool_m = BackMove;
+            debug_BackGround_Avairable = BackGround_Avairable;
+            debug_BackMove = BackMove;
         }
     }
 
@@ -779,7 +773,7 @@ public class Option_Manager : MonoBehaviour
         if (min_balloon_size_value <= Balloon_Size_num + num && max_balloon_size_value >= Balloon_Size_num + num)
         {
             Balloon_Size_num = Balloon_Size_num + num;
-            this.balloon_size_slider.value = (float)Balloon_Size_num;
+            this.balloon_size_slider.value = Balloon_Size_num;
             this.balloon_size_txt.text = Balloon_Size_num.ToString();
             SaveGame.Save<int>(balloon_size_key, Balloon_Size_num);
             //SE
@@ -1041,7 +1035,7 @@ public class Option_Manager : MonoBehaviour
     {
         Balloon_Size_num = num;
         //テキスト・スライダー・保存
-        this.balloon_size_slider.value = (float)Balloon_Size_num;
+        this.balloon_size_slider.value = Balloon_Size_num;
         this.balloon_size_txt.text = Balloon_Size_num.ToString();
         SaveGame.Save<int>(balloon_size_key, Balloon_Size_num);
     }
@@ -1232,11 +1226,8 @@ public class Option_Manager : MonoBehaviour
     //小数第1位未満を切り捨てる関数
     private float Rounding(float num)
     {
-        float number;
         //小数第2位以下の値を除く
-        number = (int)(num * 10) / 10.0f;
-
-        return number;
+        return (int)(num * 10) / 10.0f;
     }
 
     //値をリセットする関数
@@ -1278,7 +1269,7 @@ public class Option_Manager : MonoBehaviour
         CreateTargetNum_Pop_txt.text = CreateTargetNum_Pop.ToString("N0");
 
         //スライダー
-        this.balloon_size_slider.value = (float)Balloon_Size_num;
+        this.balloon_size_slider.value = Balloon_Size_num;
         this.collision_size_slider.value = Collision_Size_num;
         this.dwell_time_Sky_slider.value = Dwell_Time_Sky_num;
         this.dwell_time_Dino_slider.value = Dwell_Time_Dino_num;
@@ -1520,7 +1511,7 @@ public class Option_Manager : MonoBehaviour
         this.CreateTargetNum_Invader_txt.text = CreateTargetNum_Invader.ToString("N0");
         this.CreateTargetNum_Pop_txt.text = CreateTargetNum_Pop.ToString("N0");
         //スライダー
-        this.balloon_size_slider.value = (float)Balloon_Size_num;
+        this.balloon_size_slider.value = Balloon_Size_num;
         this.collision_size_slider.value = Collision_Size_num;
         this.dwell_time_Sky_slider.value = Dwell_Time_Sky_num;
         this.dwell_time_Dino_slider.value = Dwell_Time_Dino_num;
