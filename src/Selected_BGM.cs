@@ -102,17 +102,17 @@ public class Selected_BGM : MonoBehaviour
     {
         // get mp3
         DirectoryInfo di = new DirectoryInfo(Application.dataPath + BGM_PATH);
-        List<FileInfo> fileinfo = new List<FileInfo>();
-        fileinfo.AddRange(di.GetFiles("*.mp3"));
+        List<FileInfo> mp3_fileinfo = new List<FileInfo>();
+        mp3_fileinfo.AddRange(di.GetFiles("*.mp3"));
 
         // convert all mp3 file to wav file
-        foreach (FileInfo _temp in fileinfo)
+        foreach (FileInfo _temp in mp3_fileinfo)
         {
             yield return StartCoroutine(Convert_mp3_to_wav(Path.GetFileNameWithoutExtension(_temp.Name)));
         }
 
         //Delete all mp3 file
-        foreach (FileInfo _temp in fileinfo)
+        foreach (FileInfo _temp in mp3_fileinfo)
         {
             if ((_temp.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
             {
@@ -125,13 +125,13 @@ public class Selected_BGM : MonoBehaviour
         }
 
         // Load file
-        List<FileInfo> fileinfo_2 = new List<FileInfo>();
-        fileinfo_2.AddRange(di.GetFiles("*.wav"));
+        List<FileInfo> wav_fileinfo = new List<FileInfo>();
+        wav_fileinfo.AddRange(di.GetFiles("*.wav"));
 
         // Sorting by name gives the dropdowns a stable order between runs.
-        fileinfo_2.Sort((FileInfo x, FileInfo y) => x.Name.CompareTo(y.Name));
+        wav_fileinfo.Sort((FileInfo x, FileInfo y) => x.Name.CompareTo(y.Name));
 
-        foreach (FileInfo _file in fileinfo_2)
+        foreach (FileInfo _file in wav_fileinfo)
         {
             string path = "File://" + _file;
             WWW www = new WWW(path);
@@ -152,7 +152,7 @@ public class Selected_BGM : MonoBehaviour
     /// </summary>
     IEnumerator CreateBGMEntry()
     {
-        List<string> num_list = sceneBGMEntry.ToList();
+        List<string> scene_list = sceneBGMEntry.ToList();
 
         foreach (var name in sceneBGMEntry)
         {
@@ -190,9 +190,9 @@ public class Selected_BGM : MonoBehaviour
                 // captionText holds the label of the newly selected option.
                 SaveGame.Save<string>(bgm_name_data + name, drp.captionText.text);
 
-                Debug.Log("bgm_name_data-> " + drp.captionText.text + ":" + num_list.IndexOf(name));
+                Debug.Log("bgm_name_data-> " + drp.captionText.text + ":" + scene_list.IndexOf(name));
 
-                StartCoroutine(TestBGM_Play(num_list.IndexOf(name), drp.value));
+                StartCoroutine(TestBGM_Play(scene_list.IndexOf(name), drp.value));
             });
 
             bgmDropdownValue_List.Add(drp.value);
