@@ -27,13 +27,13 @@ public class BM_WaveEffect : MonoBehaviour
             float fi = (float)i / newVertices.Length * 4 * Mathf.PI;
             // Lerp clamps InSize to 0..1, so the inner radius is OutSize*InSize. For example, 2
             // and 0.5 give 1.
-            newVertices[i].x = Mathf.Cos(fi) * (Mathf.Lerp(0, OutSize, InSize));
+            newVertices[i].x = Mathf.Cos(fi) * Mathf.Lerp(0, OutSize, InSize);
             newVertices[i].y = 0;
-            newVertices[i].z = Mathf.Sin(fi) * (Mathf.Lerp(0, OutSize, InSize));
+            newVertices[i].z = Mathf.Sin(fi) * Mathf.Lerp(0, OutSize, InSize);
 
-            newVertices[i + 1].x = Mathf.Cos(fi) * (OutSize);
+            newVertices[i + 1].x = Mathf.Cos(fi) * OutSize;
             newVertices[i + 1].y = Height;
-            newVertices[i + 1].z = Mathf.Sin(fi) * (OutSize);
+            newVertices[i + 1].z = Mathf.Sin(fi) * OutSize;
         }
 
         //変更した頂点情報をメッシュのvertices情報に渡す

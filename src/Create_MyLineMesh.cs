@@ -23,11 +23,11 @@ public class Create_MyLineMesh : MonoBehaviour
         // pair number, with u set to pairNumber/SplitMesh.
         for (i = 0; i < (SplitMesh * 4); i += 2)
         {
-            vertices[i] = new Vector3(-0.5f, 0f, (float)(i / 2));
-            vertices[i + 1] = new Vector3(0.5f, 0f, (float)(i / 2));
+            vertices[i] = new Vector3(-0.5f, 0f, i / 2);
+            vertices[i + 1] = new Vector3(0.5f, 0f, i / 2);
 
-            uv[i] = new Vector2((float)(i / 2) / (float)SplitMesh, 0f);
-            uv[i + 1] = new Vector2((float)(i / 2) / (float)SplitMesh, 1f);
+            uv[i] = new Vector2((float)(i / 2) / SplitMesh, 0f);
+            uv[i + 1] = new Vector2((float)(i / 2) / SplitMesh, 1f);
         }
 
         int k = 0;

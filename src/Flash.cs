@@ -11,8 +11,7 @@ public class Flash : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Vector3 temp = new Vector3(0.0f, 0.0f, 0.0f);
-        transform.localScale = temp;
+        transform.localScale = Vector3.zero;
         pl = this.gameObject.GetComponent<Light>();
     }
 
@@ -29,8 +28,7 @@ public class Flash : MonoBehaviour
 
         t += 1.0f / 4.0f;
 
-        Vector3 temp = new Vector3(target_scale, target_scale, target_scale);
-        transform.localScale = temp;
+        transform.localScale = new Vector3(target_scale, target_scale, target_scale);
         // Light intensity follows the scale at one tenth.
         if (pl != null) pl.intensity = target_scale * 0.1f;
 
