@@ -1354,9 +1354,9 @@ public class Option_Manager : MonoBehaviour
         //画面反映
         AttentionStateNum_Slider.value = AttensionStateNum;
         AttentionStateNum_Text.text = AttensionStateNum.ToString();
-        List<string> StateValueList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Rainbow", "Swing" };
+        List<string> AttentionStateValueList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Rainbow", "Swing" };
         // Setting the dropdown index fires its listener, which saves the caption again.
-        AttentionState_DropDown.value = StateValueList.IndexOf(AttensionState_str);
+        AttentionState_DropDown.value = AttentionStateValueList.IndexOf(AttensionState_str);
 
         //DwellAttention
         DwellAttension = false;
@@ -1572,8 +1572,8 @@ public class Option_Manager : MonoBehaviour
         //画面反映
         AttentionStateNum_Slider.value = AttensionStateNum;
         AttentionStateNum_Text.text = AttensionStateNum.ToString();
-        List<string> StateValueList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Rainbow", "Swing" };
-        AttentionState_DropDown.value = StateValueList.IndexOf(AttensionState_str);
+        List<string> AttentionStateValueList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Rainbow", "Swing" };
+        AttentionState_DropDown.value = AttentionStateValueList.IndexOf(AttensionState_str);
 
         //test
         {
