@@ -13,6 +13,10 @@ public class Option_Manager : MonoBehaviour
 {
     //Beta_Modeの保存キー作成に使用
     public static string Beta_Mode;
+    // The dropdown entries for Beta_Mode. Their text must match the strings stored in Beta_Mode,
+    // because the change handler saves the caption text. The two balloon modes are entries too,
+    // so the dropdown shows the mode in force and every mode can be chosen.
+    private static readonly List<string> BalloonModeList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
     /// <summary>
     /// Built from "Balloon_Mode" + PlayerName. It is rebuilt whenever the player changes, so it
     /// must not be cached elsewhere without being updated too. PlayerChanged pushes it to
@@ -514,10 +518,6 @@ public class Option_Manager : MonoBehaviour
 
         //風船の動作するモードの取得
         Beta_Mode = SaveGame.Load<string>(balloon_Mode_Key,"Explosion");
-        // These are the dropdown entries. Their text must match the strings stored in Beta_Mode,
-        // because the change handler saves the caption text. The two balloon modes are entries
-        // too, so the dropdown shows the mode in force and every mode can be chosen.
-        List<string> BalloonModeList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
 
         //以下の値ではなかったら値を初期化する
         if (!BalloonModeList.Contains(Beta_Mode))
@@ -533,10 +533,7 @@ public class Option_Manager : MonoBehaviour
         AttentionToIntraction_DropDown.AddOptions(BalloonModeList);
 
         //interaction mode
-        if (BalloonModeList.Contains(Beta_Mode))
-        {
-            AttentionToIntraction_DropDown.value = BalloonModeList.IndexOf(Beta_Mode);
-        }
+        AttentionToIntraction_DropDown.value = BalloonModeList.IndexOf(Beta_Mode);
         
 
         //イベントリスナー
@@ -1303,7 +1300,6 @@ public class Option_Manager : MonoBehaviour
         //風船の動作・モードをExplosionに戻す
         Beta_Mode = "Explosion";
         SaveGame.Save<string>(balloon_Mode_Key, Beta_Mode);
-        List<string> BalloonModeList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
         AttentionToIntraction_DropDown.value = BalloonModeList.IndexOf(Beta_Mode);
         // This tells other scripts that the mode changed.
         ValueChanged_for_BalloonMode = true;
@@ -1455,7 +1451,6 @@ public class Option_Manager : MonoBehaviour
         //風船の動作するモードの取得
         Beta_Mode = SaveGame.Load<string>(balloon_Mode_Key, "Explosion");
         // Checked and shown as in Awake.
-        List<string> BalloonModeList = new List<string> { "StarLight", "FireWorks", "Fire", "WavePattern", "Explosion", "Expansion" };
         if (!BalloonModeList.Contains(Beta_Mode))
         {
             SaveGame.Save<string>(balloon_Mode_Key, "Explosion");
